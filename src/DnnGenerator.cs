@@ -40,9 +40,7 @@ namespace DNN_Module_Packager
 
             // Get the 'files' node and clear out any existing children
             XmlNode xmlFolderFilesNode = xmlDoc.SelectSingleNode("/dotnetnuke/folders/folder/files");
-            // RemoveAll also strips any attributes on the files node, not just its child file
-            // entries.
-            xmlFolderFilesNode.RemoveAll();
+            xmlFolderFilesNode.InnerXml = string.Empty;
 
             // Get project files
             ArrayList aryProjFiles = FileUtilities.GetFilesInFolder(sProjectPath, true);
@@ -103,7 +101,7 @@ namespace DNN_Module_Packager
                 xmlFolderFilesNode.AppendChild(xmlChildFileNode);
 
                 // Create child 'path' and 'name' node
-                if (fi.FullName.ToUpper().IndexOf(@"\APP_CODE\") >= 0)
+                if (fi.FullName.ToUpper().IndexOf(Path.DirectorySeparatorChar + "APP_CODE" + Path.DirectorySeparatorChar) >= 0)
                 {
                     // Add in the path name
                     XmlElement xmlChildPathNode = xmlDoc.CreateElement("path");

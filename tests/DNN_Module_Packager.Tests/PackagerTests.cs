@@ -89,6 +89,18 @@ namespace DNN_Module_Packager.Tests
         }
 
         [Fact]
+        public void GenerateKeepsFilesAttributesAndPathsAppCodeFiles()
+        {
+            ArrayList aryOtherFiles = new ArrayList { AddFile("Web/App_Code/Helper.cs"), AddFile("bin/Module.dll") };
+
+            string sManifest = DnnGenerator.GenerateProjectDnnConfig(sDnnFilePath, sProjectPath, ".cs", aryOtherFiles);
+
+            Assert.Contains("<files version=\"1\">", sManifest);
+            Assert.Contains("<file><path>[app_code]</path><name>Helper.cs</name></file>", sManifest);
+            Assert.Contains("<file><name>Module.dll</name></file>", sManifest);
+        }
+
+        [Fact]
         public void SaveReplacesManifestOnDisk()
         {
             DnnGenerator.SaveNewDnnConfigFile(sDnnFilePath, "<dotnetnuke />");
