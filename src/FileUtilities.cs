@@ -337,7 +337,7 @@ namespace DNN_Module_Packager
         /// </summary>
         public static void ZipFiles(string destinationFileName, string password, ArrayList aryFiles)
         {
-            FileStream sourceFile;
+            FileStream sourceFile = null;
 
             // Get the output stream for the destination (as zip) file
             FileStream destinationFile = new System.IO.FileStream(destinationFileName, System.IO.FileMode.Create);
@@ -354,42 +354,57 @@ namespace DNN_Module_Packager
                 bEncrypt = true;
             }
 
-            // Enumerate all the files
-            bool wasLocked = false;
-            foreach (string file in aryFiles)
+            try
             {
-                // Load file to compress
-                wasLocked = GetFileLocked(file);
-                if (wasLocked)
+                // Enumerate all the files
+                bool wasLocked = false;
+                foreach (string file in aryFiles)
                 {
-                    // The read-only flag is cleared before opening because FileMode.Open with the
-                    // default access asks for write access. The flag is restored after the entry
-                    // is written, but not if the copy throws.
-                    FileUtilities.SetFileLocked(file, false);
+                    // Load file to compress
+                    wasLocked = GetFileLocked(file);
+                    if (wasLocked)
+                    {
+                        // The read-only flag is cleared before opening because FileMode.Open with the
+                        // default access asks for write access. The flag is restored after the entry
+                        // is written, even if the copy throws.
+                        FileUtilities.SetFileLocked(file, false);
+                    }
+                    try
+                    {
+                        sourceFile = new FileStream(file, FileMode.Open);
+
+                        // Create zip entry
+                        zipEntry = new ZipEntry(Path.GetFileName(file));
+                        zipEntry.IsCrypted = bEncrypt;
+                        zipEntry.CompressionMethod = CompressionMethod.Deflated;
+                        outStream.PutNextEntry(zipEntry);
+
+                        // Write to zip
+                        CopyStream(sourceFile, outStream);
+                        outStream.CloseEntry();
+                    }
+                    finally
+                    {
+                        // Close source file stream
+                        if (sourceFile != null)
+                        {
+                            sourceFile.Close();
+                        }
+                        if (wasLocked)
+                        {
+                            FileUtilities.SetFileLocked(file, true);
+                        }
+                    }
                 }
-                sourceFile = new FileStream(file, FileMode.Open);
 
-                // Create zip entry
-                zipEntry = new ZipEntry(Path.GetFileName(file));
-                zipEntry.IsCrypted = bEncrypt;
-                zipEntry.CompressionMethod = CompressionMethod.Deflated;
-                outStream.PutNextEntry(zipEntry);
-
-                // Write to zip
-                CopyStream(sourceFile, outStream);
-
-                // Close source file stream and compression entry
-                sourceFile.Close();
-                outStream.CloseEntry();
-                if (wasLocked)
-                {
-                    FileUtilities.SetFileLocked(file, true);
-                }
+                // Finish the zip file
+                outStream.Finish();
             }
-
-            // Close the main outstream for the zip file
-            outStream.Finish();
-            outStream.Close();
+            finally
+            {
+                // Close the main outstream for the zip file
+                outStream.Close();
+            }
         }
 
         /// <summary>

@@ -126,6 +126,13 @@ namespace DNN_Module_Packager.Tests
                 Assert.NotNull(zip.GetEntry("Module.dll"));
             }
             Assert.True(FileUtilities.GetFileLocked(sLockedFile));
+
+            // A file in use fails the package, yet releases the zip
+            using (new FileStream(sLockedFile, FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                Assert.Throws<IOException>(() => DnnGenerator.GenerateDnnModulePackage(sZipFilePath, sProjectPath, ".cs", aryOtherFiles));
+            }
+            new FileStream(sZipFilePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
 
         #endregion
