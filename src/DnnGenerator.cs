@@ -159,7 +159,7 @@ namespace DNN_Module_Packager
         /// Returns a new list keeping the input order, without the files whose extension is in the
         /// comma-separated exclusion list.
         /// </summary>
-        private static ArrayList RemoveExcludedFiles(string sExcludeExts, ArrayList aryOtherFiles)
+        private static ArrayList RemoveExcludedFiles(string sExcludeExts, ArrayList aryFiles)
         {
             ArrayList aryFiltered = new ArrayList();
 
@@ -171,8 +171,8 @@ namespace DNN_Module_Packager
                 excludeExts.Add(ext.Trim().ToLower());
             }
 
-            // Now filter the incoming filter out excluded extensions
-            foreach (string file in aryOtherFiles)
+            // Now filter out the incoming files with excluded extensions
+            foreach (string file in aryFiles)
             {
                 FileInfo fi = new FileInfo(file);
                 if (excludeExts.Contains(fi.Extension.Trim().ToLower()))

@@ -195,7 +195,7 @@ namespace DNN_Module_Packager
         public static void WriteFileContents(string sFilePath, string sContents, bool bOverwrite)
         {
             FileStream fs = null;
-            StreamWriter sr = null;
+            StreamWriter sw = null;
 
             try
             {
@@ -207,8 +207,8 @@ namespace DNN_Module_Packager
 
                 // Open file
                 fs = new FileStream(sFilePath, FileMode.Create, FileAccess.Write);
-                sr = new StreamWriter(fs);
-                sr.Write(sContents);
+                sw = new StreamWriter(fs);
+                sw.Write(sContents);
             }
             catch (Exception ex)
             {
@@ -217,7 +217,7 @@ namespace DNN_Module_Packager
             finally
             {
                 // Cleanup file handles
-                if (sr != null) sr.Close();
+                if (sw != null) sw.Close();
                 if (fs != null) fs.Close();
             }
         }
