@@ -21,8 +21,6 @@ namespace DNN_Module_Packager
         public static string GenerateProjectDnnConfig(string sOldDnnFilePath, string sProjectPath,
             string sExcludeExts, ArrayList aryOtherFiles)
         {
-            string sNewDnnConfig = string.Empty;
-
             // Validate input file/paths
             if (!File.Exists(sOldDnnFilePath))
             {
@@ -116,8 +114,7 @@ namespace DNN_Module_Packager
             }
 
             // return the new XML contents
-            sNewDnnConfig = xmlDoc.InnerXml;
-            return sNewDnnConfig;
+            return xmlDoc.InnerXml;
         }
 
         /// <summary>

@@ -290,9 +290,7 @@ namespace DNN_Module_Packager
             string[] relativeParts = new string[relativePath.Count];
             relativePath.CopyTo(relativeParts, 0);
 
-            string newPath = String.Join(Path.DirectorySeparatorChar.ToString(), relativeParts);
-
-            return newPath;
+            return String.Join(Path.DirectorySeparatorChar.ToString(), relativeParts);
         }
 
         /// <summary>
