@@ -335,8 +335,6 @@ namespace DNN_Module_Packager
         /// </summary>
         public static void ZipFiles(string destinationFileName, string password, ArrayList aryFiles)
         {
-            FileStream sourceFile = null;
-
             // Get the output stream for the destination (as zip) file
             FileStream destinationFile = new System.IO.FileStream(destinationFileName, System.IO.FileMode.Create);
             ZipOutputStream outStream = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(destinationFile);
@@ -367,6 +365,7 @@ namespace DNN_Module_Packager
                         // is written, even if the copy throws.
                         FileUtilities.SetFileLocked(file, false);
                     }
+                    FileStream sourceFile = null;
                     try
                     {
                         sourceFile = new FileStream(file, FileMode.Open);
